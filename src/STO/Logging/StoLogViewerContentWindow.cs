@@ -2,7 +2,6 @@ using System;
 using Sage.Windows.Forms;
 using System.Windows.Forms;
 using Sage.STO.Logging;
-using Sage.CRE.Application.Modeless;
 using Sage.Logging.UI;
 
 namespace Sage.STO.Logging

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Sage.ApplicationServices.UI;
 using Sage.Business.CRE;
-using Sage.Data.CRE;
 using Sage.Formatting;
 using Sage.UI.AppShell;
 using Sage.Windows.Forms.DataMaintenanceControl;
