@@ -19,7 +19,7 @@ namespace Sage.Logging.UI
     {
         private MetaDataLoader _metaDataLoader;
         private FormattingService _stringFormatter;
-        private readonly DataGridView _grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, DataSource = tsxCore.Log };
+        private readonly DataGridView _grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, DataSource = tsxCore.Log };
         private readonly Button _exportButton = new Button { Text = "Export", Dock = DockStyle.Bottom };
 
         /// <summary>Creates the viewer; appShell may be null.</summary>
