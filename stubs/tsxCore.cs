@@ -20,11 +20,8 @@ namespace Sage.GoldInterop
         /// <summary>Appends an entry to the log and returns its reference.</summary>
         public static string CreateLogEntry(string task, string message, string details, int logTypeId, int logSeverityId, string styleSheet)
         {
-            lock (Log)
-            {
-                DataRow row = Log.Rows.Add(null, task, message, details, logTypeId, logSeverityId, styleSheet);
-                return row["Reference"].ToString();
-            }
+            DataRow row = Log.Rows.Add(null, task, message, details, logTypeId, logSeverityId, styleSheet);
+            return row["Reference"].ToString();
         }
 
         /// <summary>True when the log type is in SelectedLogTypes.</summary>
