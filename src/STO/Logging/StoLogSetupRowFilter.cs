@@ -28,8 +28,8 @@ namespace Sage.STO.Logging
             //This filter -removes- any LTID not enabled in accordance with available APIs to HR. 
             //LT5 should only be selectable if PJ is installed.
 
-            bool opSelected = ApplicationAccessor.ApplicationAccessor.IsApplicationInstalled("PJ");
-            if (!opSelected)
+            bool pjInstalled = ApplicationAccessor.ApplicationAccessor.IsApplicationInstalled("PJ");
+            if (!pjInstalled)
             {
                 // Log type 5 belongs to the PJ module; when PJ is absent its row is removed so it
                 // cannot be selected.
