@@ -76,7 +76,7 @@ namespace Sage.Logging.UI.ComCallableWrappers
         /// </summary>
         public void Dispose()
         {
-            ((IDisposable)_form).Dispose();
+            _form.Dispose();
             // The class has no finalizer, so this call has no effect on cleanup; disposing the
             // form is what releases it.
             GC.SuppressFinalize(this);
