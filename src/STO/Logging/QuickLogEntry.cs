@@ -18,7 +18,7 @@ namespace Sage.STO.Logging
         /// </summary>
         /// <param name="task">Task Name</param>
         /// <param name="message">Short log message (MaxLength=255)</param>
-        /// <param name="details">Extended log message (MaxLength=2ooo)</param>
+        /// <param name="details">Extended log message (MaxLength=2000)</param>
         /// <param name="logTypeId">Log Type Id</param>
         /// <param name="logSeverityId">Log Severity Id</param>
         /// <param name="styleSheet">StyleSheet</param>
